@@ -140,4 +140,69 @@ public class MainMenu : MonoBehaviour
         // Reloads the saved name, replacing any text left from an edit that was never confirmed.
         Enter_Name_Field.text = PlayerPrefs.GetString("User_Name_String");
     }
+
+    public void OnClickLocalMode()
+    {
+        PlayButtonSound();
+        GameManager.Instance.VsLocalMode = true;
+        GameManager.Instance.VsComputer = false;
+        P_BoardSelection.transform.DOScale(new Vector2(1, 1), 0.3f).SetEase(Ease.OutBack);
+    }
+
+    public void OnClickVsComputer()
+    {
+        PlayButtonSound();
+        GameManager.Instance.VsComputer = true;
+        GameManager.Instance.VsLocalMode = false;
+        P_CompBoardSelection.transform.DOScale(new Vector2(1, 1), 0.3f).SetEase(Ease.OutBack);
+    }
+
+    public void OnClickPlayers(int players)
+    {
+        PlayButtonSound();
+        PlayerPrefs.SetInt("PLAYERS_SELECTED", players);
+    }
+
+    /// <summary>
+    /// In local mode the names panel follows; against the computer the match opens at once.
+    /// </summary>
+    public void OnClickBoard(int board)
+    {
+        PlayButtonSound();
+        PlayerPrefs.SetInt("BOARD_SELECTED", board);
+        if (GameManager.Instance.VsLocalMode)
+        {
+            P_BoardSelection.transform.DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack);
+            P_NameColorSelection.transform.DOScale(new Vector2(1, 1), 0.3f).SetEase(Ease.OutBack);
+        }
+        else if (board == 5)
+        {
+            SceneManager.LoadScene("VsComputer5");
+        }
+        else
+        {
+            SceneManager.LoadScene("VsComputer7");
+        }
+    }
+
+    public void OnClickBoardBack()
+    {
+        PlayButtonSound();
+        if (GameManager.Instance.VsLocalMode)
+        {
+            P_BoardSelection.transform.DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack);
+        }
+        else
+        {
+            P_CompBoardSelection.transform.DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack);
+        }
+    }
+
+    void PlayButtonSound()
+    {
+        if (PlayerPrefs.GetInt("SOUND") == 0)
+        {
+            SoundHandler.Instance.Button_Sound.Play();
+        }
+    }
 }

@@ -26,4 +26,17 @@ public class SelectNameAndColorScript : MonoBehaviour
         MainMenu.Instance.P_BoardSelection.transform.DOScale(new Vector2(1, 1), 0.3f).SetEase(Ease.OutBack);
     }
 
+    public void OnClickPlay()
+    {
+        SoundHandler.Instance.Button_Sound.Play();
+        if (PlayerPrefs.GetInt("BOARD_SELECTED") == 5)
+        {
+            SceneManager.LoadScene("GameScene5");
+        }
+        else
+        {
+            SceneManager.LoadScene("GameScene");
+        }
+    }
+
 }
