@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad, InBack, OutBack }
+    public enum Ease { OutQuad, InBack, OutBack }
 
     public delegate void TweenCallback();
 
@@ -65,7 +65,6 @@ namespace DG.Tweening
             const float s = 1.70158f;
             switch (ease)
             {
-                case Ease.Linear: return t;
                 case Ease.InBack: return t * t * ((s + 1f) * t - s);
                 case Ease.OutBack: t -= 1f; return t * t * ((s + 1f) * t + s) + 1f;
                 default: return -t * (t - 2f);

@@ -28,7 +28,7 @@ namespace GoogleMobileAds.Api
         public override string ToString() => name;
     }
 
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { Top, Bottom }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {

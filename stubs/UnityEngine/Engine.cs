@@ -150,7 +150,7 @@ namespace UnityEngine
                 tickers.Add(ticker);
         }
 
-        public static bool IsLive(GameObject go)
+        internal static bool IsLive(GameObject go)
         {
             GameObject root = go.transform.root.gameObject;
             return !root.destroyed && (sceneRoots.Contains(root) || keptRoots.Contains(root));

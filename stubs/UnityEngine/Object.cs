@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public override string ToString() => name;
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
@@ -84,8 +82,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool destroyed;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)), true)
         {
@@ -175,7 +171,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 eulerAngles { get; set; }
-        public Quaternion rotation { get; set; } = Quaternion.identity;
 
         /// <summary>World position: the parent's position plus the local one.</summary>
         public Vector3 position
@@ -225,7 +220,6 @@ namespace UnityEngine
             localPosition = other.localPosition;
             localScale = other.localScale;
             eulerAngles = other.eulerAngles;
-            rotation = other.rotation;
         }
     }
 
@@ -240,10 +234,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {

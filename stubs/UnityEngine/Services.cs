@@ -74,8 +74,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
-        public static float time => (float)Engine.time;
-        public static int frameCount => Engine.frameCount;
     }
 
     public static class Screen
@@ -88,12 +86,10 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
     }
 
