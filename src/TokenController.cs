@@ -108,25 +108,21 @@ public class TokenController : MonoBehaviour
             }
         }
 
-        // A 4, an 8 or a capture rolls again; otherwise the turn passes as Turn_Skip passes it.
-        if (i_TempDiceValueForMovement != 4 && i_TempDiceValueForMovement != 8 && !b_TokenKilled)
+        // A 4, an 8 or a capture rolls again. Otherwise Turn_Skip passes the turn: MoveCoins left
+        // none of this seat's tokens highlighted.
+        if (i_TempDiceValueForMovement == 4 || i_TempDiceValueForMovement == 8 || b_TokenKilled)
         {
-            int players = PlayerPrefs.GetInt("PLAYERS_SELECTED");
-            if (players == 2)
-            {
-                GameController.Instance.i_TurnNo = GameController.Instance.i_TurnNo == 0 ? 2 : 0;
-            }
-            else
-            {
-                GameController.Instance.i_TurnNo = (GameController.Instance.i_TurnNo + 1) % players;
-            }
+            b_OnSafePosion = false;
+            GameController.Instance.b_IsTokenMoving = false;
+            GameController.Instance.b_CanRollDice = true;
+            b_Temp_Killed = false;
+            b_TokenKilled = false;
+            GameController.Instance.SkipWinner();
         }
-        b_OnSafePosion = false;
-        GameController.Instance.b_IsTokenMoving = false;
-        GameController.Instance.b_CanRollDice = true;
-        b_Temp_Killed = false;
-        b_TokenKilled = false;
-        GameController.Instance.SkipWinner();
+        else
+        {
+            GameController.Instance.Turn_Skip();
+        }
     }
 
     /// <summary>
