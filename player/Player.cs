@@ -132,6 +132,9 @@ public static class Player
         if (!t.gameObject.activeSelf || t.localScale.x == 0f || t.localScale.y == 0f)
             return;
         screen.Append(new string(' ', 2 * depth)).Append(t.name);
+        Camera camera = t.GetComponent<Camera>();
+        if (camera != null)
+            screen.Append(" size ").Append(Number(camera.orthographicSize));
         Text text = t.GetComponent<Text>();
         if (text != null)
             screen.Append(" \"").Append(text.text).Append('"');
@@ -142,11 +145,16 @@ public static class Player
         if (sprite != null && sprite.sprite != null && sprite.color.a > 0f)
             screen.Append(" <").Append(sprite.sprite.name).Append('>');
         if (t.localScale.x != 1f || t.localScale.y != 1f)
-            screen.Append(" scale ").Append(t.localScale.x == t.localScale.y ? t.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) : t.localScale.ToString());
+            screen.Append(" scale ").Append(t.localScale.x == t.localScale.y ? Number(t.localScale.x) : t.localScale.ToString());
+        if (t.localPosition.x != 0f || t.localPosition.y != 0f)
+            screen.Append(" at (").Append(Number(t.localPosition.x)).Append(", ").Append(Number(t.localPosition.y)).Append(')');
         if (t.eulerAngles.z != 0f)
             screen.Append(" turned ").Append(t.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture)).Append('°');
         screen.AppendLine();
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), depth + 1, screen);
     }
+
+    // Adding 0 turns a -0 left by rounding into 0.
+    static string Number(float value) => (MathF.Round(value, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture);
 }

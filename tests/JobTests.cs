@@ -101,6 +101,7 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("SOUND"));
         Assert.All(all, source => Assert.False(source.mute));
         Assert.True(sound.BG_Sound.isPlaying);
+        Assert.Equal("[sound] BG_Sound\n", s.Take());
         s.Do("tap Btn_EditName");
         Assert.Equal("[sound] Button_Sound\n", s.Take());
     }

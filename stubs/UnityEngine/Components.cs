@@ -18,7 +18,19 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public bool mute;
+        bool muted;
+
+        /// <summary>A playing source that is unmuted is heard from then on, so it prints as Play does.</summary>
+        public bool mute
+        {
+            get => muted;
+            set
+            {
+                if (muted && !value && isPlaying)
+                    Console.WriteLine("[sound] " + name);
+                muted = value;
+            }
+        }
         public bool loop;
         public bool playOnAwake;
 
@@ -26,7 +38,8 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
+            // A placeholder clip has no length: only a looping source goes on playing.
+            isPlaying = loop;
             if (!mute)
                 Console.WriteLine("[sound] " + name);
         }
