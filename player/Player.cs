@@ -119,11 +119,11 @@ public static class Player
         {
             foreach (GameObject root in Engine.roots)
                 Show(root.transform, 0, screen);
+            return screen.ToString();
         }
-        else if (Reach(name) != null)
-        {
-            Show(Find(name).transform, 0, screen);
-        }
+        GameObject go = Reach(name);
+        if (go != null)
+            Show(go.transform, 0, screen);
         return screen.ToString();
     }
 
