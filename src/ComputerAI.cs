@@ -286,7 +286,7 @@ public class ComputerAI : MonoBehaviour
 							// made, even when an enemy piece sits on the landing cell.
 							for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 							{
-								if (GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[k])
+								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
 									GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 									GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -311,7 +311,7 @@ public class ComputerAI : MonoBehaviour
 								}
 								for (int m = 0; m < GameController.Instance.SafePositons.Count; m++)
 								{
-									if (GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[m])
+									if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 									{
 										GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 										GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -332,7 +332,7 @@ public class ComputerAI : MonoBehaviour
 							}
 							for (int num = 0; num < GameController.Instance.SafePositons.Count; num++)
 							{
-								if (GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num])
+								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
 									GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 									GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -359,7 +359,7 @@ public class ComputerAI : MonoBehaviour
 							}
 							for (int num3 = 0; num3 < GameController.Instance.SafePositons.Count; num3++)
 							{
-								if (GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num3])
+								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
 									GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 									GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -384,7 +384,7 @@ public class ComputerAI : MonoBehaviour
 								}
 								for (int num5 = 0; num5 < GameController.Instance.SafePositons.Count; num5++)
 								{
-									if (GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num5])
+									if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 									{
 										GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 										GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -405,7 +405,7 @@ public class ComputerAI : MonoBehaviour
 							}
 							for (int num7 = 0; num7 < GameController.Instance.SafePositons.Count; num7++)
 							{
-								if (GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num7])
+								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
 									GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 									GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -436,7 +436,7 @@ public class ComputerAI : MonoBehaviour
 						}
 						for (int num9 = 0; num9 < GameController.Instance.SafePositons.Count; num9++)
 						{
-							if (GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num9])
+							if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 							{
 								GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 								GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -465,7 +465,7 @@ public class ComputerAI : MonoBehaviour
 							}
 							for (int num11 = 0; num11 < GameController.Instance.SafePositons.Count; num11++)
 							{
-								if (GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num11])
+								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
 									GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 									GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -493,7 +493,7 @@ public class ComputerAI : MonoBehaviour
 					}
 					for (int num13 = 0; num13 < GameController.Instance.SafePositons.Count; num13++)
 					{
-						if (GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 != GameController.Instance.SafePositons[num13])
+						if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 						{
 							GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 							GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().MoveCoins();

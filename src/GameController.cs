@@ -1007,6 +1007,8 @@ public class GameController : MonoBehaviour
                     i_TurnNo = 0;
                 }
             }
+            // The mover queued for this roll must not move the next seat's tokens.
+            CancelInvoke("Automatic_Movement");
             TokenController.Instance.b_OnSafePosion = false;//safeposition
             b_IsTokenMoving = false;
             b_CanRollDice = true;
@@ -1599,9 +1601,7 @@ public class GameController : MonoBehaviour
             }
             else if (GameManager.Instance.VsComputer)
             {
-                // Against the computer, seat 1 is "Computer1". In a two-player computer game, seat
-                // 2 is stored as "Computer2" here but is shown as "Computer1" in last place by
-                // CheckGameOver.
+                // Against the computer, seat 1 is "Computer1" and seat 2 "Computer2".
                 WinnerList.Add("Computer1");
             }
         }
@@ -1902,7 +1902,7 @@ public class GameController : MonoBehaviour
                     }
                     else if (GameManager.Instance.VsComputer)
                     {
-                        GameOverScript.Instance.WinnerTextList[3].text = "Computer1";
+                        GameOverScript.Instance.WinnerTextList[3].text = "Computer2";
                     }
                 }
 

@@ -54,7 +54,7 @@ public class MainMenu : MonoBehaviour
     {
         // Back closes the info panel first. Otherwise it toggles the quit panel by its exact
         // scale, so presses during the 0.3s tween match neither branch and are ignored.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Info_Panel.activeSelf)
             {

@@ -9,11 +9,16 @@ public class SoundHandler : MonoBehaviour
 
     private void Awake()
     {
-        // The first instance persists across scene loads. Later copies don't replace Instance.
+        // The first instance persists across scene loads. Later copies are destroyed, so their
+        // music does not play beside it.
         if (Instance == null)
         {
             Instance = this;
             DontDestroyOnLoad(this);        
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

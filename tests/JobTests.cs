@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void InfoPanel_OpensAndCloses_AndTheBackKeyClosesIt()
+    public void InfoPanel_OpensAndCloses_AndTheBackKeyClosesIt_EvenWhenHeld()
     {
         using var s = Menu().Do("tap Btn_Info");
         Assert.True(Find("Info_Panel").activeSelf);
@@ -65,6 +65,13 @@ public class JobTests
         s.Do("tap Btn_Info", "key escape", "wait 0.5");
         Assert.False(Find("Info_Panel").activeSelf);
         Assert.Equal(0f, ScaleX("Quit_Game_Panel"));
+        // Held down for half a second, Back still only closes the panel.
+        s.Do("tap Btn_Info").Take();
+        for (int frame = 0; frame < 30; frame++)
+            s.Do("key escape", "wait 0.0167");
+        Assert.False(Find("Info_Panel").activeSelf);
+        Assert.Equal(0f, ScaleX("Quit_Game_Panel"));
+        Assert.DoesNotContain("Banner", s.Take());
     }
 
     [Fact]

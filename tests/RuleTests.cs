@@ -76,6 +76,12 @@ public class RuleTests
         Place(0, 3, 20);
         s.Roll(0, 8);
         Assert.Equal(new[] { 0, -1, -1, 20 }, Positions(0));
+        // An 8 that moves nothing passes the turn, and the next seat's tokens stay home.
+        for (int i = 0; i < 4; i++)
+            Place(0, i, 20);
+        s.Roll(0, 8);
+        Assert.Equal(2, Game.i_TurnNo);
+        Assert.Equal(new[] { -1, -1, -1, -1 }, Positions(2));
     }
 
     [Fact]
@@ -143,7 +149,7 @@ public class RuleTests
     [InlineData(2, false, new[] { 2 }, new[] { "Player3", "", "", "Player1" })]
     [InlineData(3, false, new[] { 1, 0 }, new[] { "Player2", "Player1", "", "Player3" })]
     [InlineData(4, false, new[] { 2, 0, 3 }, new[] { "Player3", "Player1", "Player4", "Player2" })]
-    [InlineData(2, true, new[] { 0 }, new[] { "Guest", "", "", "Computer1" })]
+    [InlineData(2, true, new[] { 0 }, new[] { "Guest", "", "", "Computer2" })]
     [InlineData(3, true, new[] { 2, 1 }, new[] { "Computer2", "Computer1", "", "Guest" })]
     [InlineData(4, true, new[] { 3, 1, 0 }, new[] { "Computer3", "Computer1", "Guest", "Computer2" })]
     public void GameOver_ListsTheFinishersInOrder_TheLastOneBelow_AndTheirRankBadges(int players, bool computer, int[] finishers, string[] rows)
@@ -168,7 +174,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void ComputerAI_PrefersACaptureToTheLeadToken()
+    public void ComputerAI_PrefersACaptureToTheLeadToken_ButNoPieceOnASafeCell()
     {
         using var s = Match(2, 5, computer: true);
         Place(2, 0, 2);
@@ -178,6 +184,15 @@ public class RuleTests
         Assert.Equal(new[] { 5, 10 }, Positions(2).Take(2));
         Assert.Equal(-1, Token(0, 0).TokenPositionValue);
         Assert.Equal(1, Game.Player3_Record);
+
+        // The piece on the safe cell can't be taken, so the exact finish is chosen.
+        using var t = Match(2, 5, computer: true);
+        Place(2, 0, 1);
+        Place(0, 0, Path(0).IndexOf(Path(2)[4]));
+        Place(2, 1, 21);
+        Game.Player3_Record = 1;
+        t.Roll(2, 3, 1f);
+        Assert.Equal(new[] { 1, 24 }, Positions(2).Take(2));
     }
 
     [Fact]

@@ -20,6 +20,7 @@ namespace UnityEngine
             public double due;
             public long order;
             public MonoBehaviour owner;
+            public string method;
             public Action action;
         }
 
@@ -57,6 +58,7 @@ namespace UnityEngine
             frameCount = 0;
             quitRequested = false;
             Input.held.Clear();
+            Input.EndFrame();
             foreach (Type type in typeof(Engine).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t)))
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -107,7 +109,8 @@ namespace UnityEngine
             }
             foreach (Timer timer in timers.Where(t => t.due <= time + Epsilon).OrderBy(t => t.due).ThenBy(t => t.order).ToList())
             {
-                timers.Remove(timer);
+                if (!timers.Remove(timer))
+                    continue;
                 if (timer.owner == null || !timer.owner.gameObject.destroyed)
                     timer.action();
             }
@@ -117,7 +120,7 @@ namespace UnityEngine
             foreach (Action ticker in tickers.ToList())
                 ticker();
             ResumeCoroutines(true);
-            Input.held.Clear();
+            Input.EndFrame();
             if (pendingScene != null)
             {
                 string name = pendingScene;
@@ -174,7 +177,7 @@ namespace UnityEngine
                 keptRoots.Add(root);
         }
 
-        static void Destroy(GameObject go)
+        internal static void Destroy(GameObject go)
         {
             go.destroyed = true;
             foreach (Transform child in go.transform.children)
@@ -196,7 +199,7 @@ namespace UnityEngine
             {
                 foreach (Component component in g.components.ToList())
                 {
-                    if (component.awoken || !g.activeInHierarchy)
+                    if (component.awoken || g.destroyed || !g.activeInHierarchy)
                         continue;
                     component.awoken = true;
                     if (component is MonoBehaviour script)
@@ -216,8 +219,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void Schedule(MonoBehaviour owner, float delay, Action action) =>
-            timers.Add(new Timer { due = time + delay, order = timerOrder++, owner = owner, action = action });
+        internal static void Schedule(MonoBehaviour owner, float delay, Action action, string method = null) =>
+            timers.Add(new Timer { due = time + delay, order = timerOrder++, owner = owner, method = method, action = action });
+
+        internal static void Unschedule(MonoBehaviour owner, string method) =>
+            timers.RemoveAll(t => t.owner == owner && t.method == method);
 
         /// <summary>Calls a method without parameters by name, as Unity's messages do; a missing one is skipped.</summary>
         internal static void Call(MonoBehaviour script, string methodName)

@@ -20,6 +20,13 @@ namespace UnityEngine
             Engine.Keep(go.transform.root.gameObject);
         }
 
+        /// <summary>Destroys a root object and its children at once; Unity waits for the end of the frame.</summary>
+        public static void Destroy(Object obj)
+        {
+            Engine.RemoveRoot((GameObject)obj);
+            Engine.Destroy((GameObject)obj);
+        }
+
         /// <summary>
         /// Clones the template's objects and components with their field values; references that
         /// point inside the template point at the clone's own parts. The clone wakes in the active
@@ -241,7 +248,10 @@ namespace UnityEngine
         internal bool started;
 
         /// <summary>Calls the named method of this script after the given seconds of game time.</summary>
-        public void Invoke(string methodName, float time) => Engine.Schedule(this, time, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.Schedule(this, time, () => Engine.Call(this, methodName), methodName);
+
+        /// <summary>Drops the calls of the named method that Invoke has queued on this script.</summary>
+        public void CancelInvoke(string methodName) => Engine.Unschedule(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 

@@ -96,8 +96,17 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
+        /// <summary>True in the frame a key goes down, not in the frames it stays held after.</summary>
+        public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !heldBefore.Contains(key);
+
+        internal static void EndFrame()
+        {
+            heldBefore.Clear();
+            heldBefore.UnionWith(held);
+            held.Clear();
+        }
     }
 
     public static class Application
