@@ -45,7 +45,7 @@ public class ComputerAI : MonoBehaviour
 				}
 				if (!b_MovementDone)
 				{
-					MoveTosafeToken();
+					MoveToSafeToken();
 				}
 				if (!b_MovementDone)
 				{
@@ -53,7 +53,7 @@ public class ComputerAI : MonoBehaviour
 				}
 				if (!b_MovementDone)
 				{
-					RandomMove();
+					MoveLeadToken();
 				}
 				if (!b_MovementDone)
 				{
@@ -113,7 +113,7 @@ public class ComputerAI : MonoBehaviour
 	/// and would land exactly on a safe position other than Winning_Position. An empty SafePositons
 	/// means no move from this step.
 	/// </summary>
-	private void MoveTosafeToken()
+	private void MoveToSafeToken()
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -303,13 +303,13 @@ public class ComputerAI : MonoBehaviour
 					{
 						if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount > 0)
 						{
-							for (int l = 0; l < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; l++)
+							for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; j++)
 							{
-								if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(l).name.Contains("RedToken"))
+								if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(j).name.Contains("RedToken"))
 								{
 									continue;
 								}
-								for (int m = 0; m < GameController.Instance.SafePositons.Count; m++)
+								for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 								{
 									if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 									{
@@ -324,13 +324,13 @@ public class ComputerAI : MonoBehaviour
 					}
 					else if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 2).transform.childCount > 0)
 					{
-						for (int n = 0; n < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 2).transform.childCount; n++)
+						for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 2).transform.childCount; j++)
 						{
-							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 2).transform.GetChild(n).name.Contains("RedToken"))
+							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 2).transform.GetChild(j).name.Contains("RedToken"))
 							{
 								continue;
 							}
-							for (int num = 0; num < GameController.Instance.SafePositons.Count; num++)
+							for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 							{
 								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
@@ -351,13 +351,13 @@ public class ComputerAI : MonoBehaviour
 				{
 					if (GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue < GameController.Instance.Winning_Position && GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount > 0)
 					{
-						for (int num2 = 0; num2 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; num2++)
+						for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; j++)
 						{
-							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(num2).name.Contains("GreenToken"))
+							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(j).name.Contains("GreenToken"))
 							{
 								continue;
 							}
-							for (int num3 = 0; num3 < GameController.Instance.SafePositons.Count; num3++)
+							for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 							{
 								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
@@ -376,13 +376,13 @@ public class ComputerAI : MonoBehaviour
 					{
 						if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount > 0)
 						{
-							for (int num4 = 0; num4 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; num4++)
+							for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; j++)
 							{
-								if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(num4).name.Contains("GreenToken"))
+								if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(j).name.Contains("GreenToken"))
 								{
 									continue;
 								}
-								for (int num5 = 0; num5 < GameController.Instance.SafePositons.Count; num5++)
+								for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 								{
 									if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 									{
@@ -397,13 +397,13 @@ public class ComputerAI : MonoBehaviour
 					}
 					else if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 4).transform.childCount > 0)
 					{
-						for (int num6 = 0; num6 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 4).transform.childCount; num6++)
+						for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 4).transform.childCount; j++)
 						{
-							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 4).transform.GetChild(num6).name.Contains("GreenToken"))
+							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 4).transform.GetChild(j).name.Contains("GreenToken"))
 							{
 								continue;
 							}
-							for (int num7 = 0; num7 < GameController.Instance.SafePositons.Count; num7++)
+							for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 							{
 								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
@@ -427,14 +427,14 @@ public class ComputerAI : MonoBehaviour
 			{
 				if (GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue < GameController.Instance.Winning_Position && GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount > 0)
 				{
-					for (int num8 = 0; num8 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; num8++)
+					for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; j++)
 					{
 						// Seat 3 does not count occupants whose name contains "YellowToken".
-						if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(num8).name.Contains("YellowToken"))
+						if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(j).name.Contains("YellowToken"))
 						{
 							continue;
 						}
-						for (int num9 = 0; num9 < GameController.Instance.SafePositons.Count; num9++)
+						for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 						{
 							if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 							{
@@ -457,13 +457,13 @@ public class ComputerAI : MonoBehaviour
 				{
 					if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount > 0)
 					{
-						for (int num10 = 0; num10 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; num10++)
+						for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.childCount; j++)
 						{
-							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(num10).name.Contains("YellowToken"))
+							if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenCellNo + GameController.i_DiceValue - 1).transform.GetChild(j).name.Contains("YellowToken"))
 							{
 								continue;
 							}
-							for (int num11 = 0; num11 < GameController.Instance.SafePositons.Count; num11++)
+							for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 							{
 								if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 								{
@@ -485,13 +485,13 @@ public class ComputerAI : MonoBehaviour
 				{
 					continue;
 				}
-				for (int num12 = 0; num12 < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 6).transform.childCount; num12++)
+				for (int j = 0; j < GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 6).transform.childCount; j++)
 				{
-					if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 6).transform.GetChild(num12).name.Contains("YellowToken"))
+					if (GameController.Instance.G_Cells.transform.GetChild(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue - 6).transform.GetChild(j).name.Contains("YellowToken"))
 					{
 						continue;
 					}
-					for (int num13 = 0; num13 < GameController.Instance.SafePositons.Count; num13++)
+					for (int k = 0; k < GameController.Instance.SafePositons.Count; k++)
 					{
 						if (!GameController.Instance.SafePositons.Contains(GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1))
 						{
@@ -568,18 +568,18 @@ public class ComputerAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Nothing random happens here. Among the eligible tokens, it picks the one with the highest
-	/// TokenPositionValue. Ties go to the lowest index, because each test uses &gt;= and earlier
-	/// branches are checked first. For example, positions 12, -1, 30, 30 pick index 2.
+	/// Among the eligible tokens, it picks the one with the highest TokenPositionValue. Ties go to
+	/// the lowest index, because each test uses &gt;= and earlier branches are checked first.
+	/// For example, positions 12, -1, 30, 30 pick index 2.
 	/// </summary>
-	private void RandomMove()
+	private void MoveLeadToken()
 	{
-		// num to num4 hold the positions of tokens 0 to 3, and -1 marks a token that is not
-		// eligible. Only indexes 0 to 3 are read, whatever the list Count is.
-		int num = -1;
-		int num2 = -1;
-		int num3 = -1;
-		int num4 = -1;
+		// position0 to position3 hold the positions of tokens 0 to 3, and -1 marks a token that is
+		// not eligible. Only indexes 0 to 3 are read, whatever the list Count is.
+		int position0 = -1;
+		int position1 = -1;
+		int position2 = -1;
+		int position3 = -1;
 		if (GameController.Instance.i_TurnNo == 1)
 		{
 			for (int i = 0; i < GameController.Instance.Token2List.Count; i++)
@@ -591,23 +591,23 @@ public class ComputerAI : MonoBehaviour
 				{
 					if (i == 0)
 					{
-						num = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
+						position0 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (i == 1)
 					{
-						num2 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
+						position1 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (i == 2)
 					{
-						num3 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
+						position2 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (i == 3)
 					{
-						num4 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
+						position3 = GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 				}
 			}
-			if (num != -1 && num >= num2 && num >= num3 && num >= num4)
+			if (position0 != -1 && position0 >= position1 && position0 >= position2 && position0 >= position3)
 			{
 				// If the chosen token fails this final check, for example landing exactly on
 				// Winning_Position while Player2_Record is 0, no other token is tried.
@@ -619,7 +619,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num2 != -1 && num2 >= num && num2 >= num3 && num2 >= num4)
+			else if (position1 != -1 && position1 >= position0 && position1 >= position2 && position1 >= position3)
 			{
 				if (GameController.Instance.Token2List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token2List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player2_Record > 0))
 				{
@@ -628,7 +628,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num3 != -1 && num3 >= num && num3 >= num2 && num3 >= num4)
+			else if (position2 != -1 && position2 >= position0 && position2 >= position1 && position2 >= position3)
 			{
 				if (GameController.Instance.Token2List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token2List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player2_Record > 0))
 				{
@@ -637,7 +637,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num4 != -1 && num4 >= num && num4 >= num2 && num4 >= num3)
+			else if (position3 != -1 && position3 >= position0 && position3 >= position1 && position3 >= position2)
 			{
 				if (GameController.Instance.Token2List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token2List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player2_Record > 0))
 				{
@@ -655,23 +655,23 @@ public class ComputerAI : MonoBehaviour
 				{
 					if (j == 0)
 					{
-						num = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
+						position0 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (j == 1)
 					{
-						num2 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
+						position1 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (j == 2)
 					{
-						num3 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
+						position2 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 					if (j == 3)
 					{
-						num4 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
+						position3 = GameController.Instance.Token3List[j].transform.GetComponent<TokenController>().TokenPositionValue;
 					}
 				}
 			}
-			if (num != -1 && num >= num2 && num >= num3 && num >= num4)
+			if (position0 != -1 && position0 >= position1 && position0 >= position2 && position0 >= position3)
 			{
 				if (GameController.Instance.Token3List[0].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token3List[0].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player3_Record > 0))
 				{
@@ -680,7 +680,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num2 != -1 && num2 >= num && num2 >= num3 && num2 >= num4)
+			else if (position1 != -1 && position1 >= position0 && position1 >= position2 && position1 >= position3)
 			{
 				if (GameController.Instance.Token3List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token3List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player3_Record > 0))
 				{
@@ -689,7 +689,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num3 != -1 && num3 >= num && num3 >= num2 && num3 >= num4)
+			else if (position2 != -1 && position2 >= position0 && position2 >= position1 && position2 >= position3)
 			{
 				if (GameController.Instance.Token3List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token3List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player3_Record > 0))
 				{
@@ -698,7 +698,7 @@ public class ComputerAI : MonoBehaviour
 					b_MovementDone = true;
 				}
 			}
-			else if (num4 != -1 && num4 >= num && num4 >= num2 && num4 >= num3 && (GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player3_Record > 0)))
+			else if (position3 != -1 && position3 >= position0 && position3 >= position1 && position3 >= position2 && (GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player3_Record > 0)))
 			{
 				GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 				GameController.Instance.Token3List[3].transform.GetComponent<TokenController>().MoveCoins();
@@ -717,23 +717,23 @@ public class ComputerAI : MonoBehaviour
 			{
 				if (k == 0)
 				{
-					num = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
+					position0 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
 				}
 				if (k == 1)
 				{
-					num2 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
+					position1 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
 				}
 				if (k == 2)
 				{
-					num3 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
+					position2 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
 				}
 				if (k == 3)
 				{
-					num4 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
+					position3 = GameController.Instance.Token4List[k].transform.GetComponent<TokenController>().TokenPositionValue;
 				}
 			}
 		}
-		if (num != -1 && num >= num2 && num >= num3 && num >= num4)
+		if (position0 != -1 && position0 >= position1 && position0 >= position2 && position0 >= position3)
 		{
 			if (GameController.Instance.Token4List[0].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token4List[0].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player4_Record > 0))
 			{
@@ -742,7 +742,7 @@ public class ComputerAI : MonoBehaviour
 				b_MovementDone = true;
 			}
 		}
-		else if (num2 != -1 && num2 >= num && num2 >= num3 && num2 >= num4)
+		else if (position1 != -1 && position1 >= position0 && position1 >= position2 && position1 >= position3)
 		{
 			if (GameController.Instance.Token4List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token4List[1].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player4_Record > 0))
 			{
@@ -751,7 +751,7 @@ public class ComputerAI : MonoBehaviour
 				b_MovementDone = true;
 			}
 		}
-		else if (num3 != -1 && num3 >= num && num3 >= num2 && num3 >= num4)
+		else if (position2 != -1 && position2 >= position0 && position2 >= position1 && position2 >= position3)
 		{
 			if (GameController.Instance.Token4List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token4List[2].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player4_Record > 0))
 			{
@@ -760,7 +760,7 @@ public class ComputerAI : MonoBehaviour
 				b_MovementDone = true;
 			}
 		}
-		else if (num4 != -1 && num4 >= num && num4 >= num2 && num4 >= num3 && (GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player4_Record > 0)))
+		else if (position3 != -1 && position3 >= position0 && position3 >= position1 && position3 >= position2 && (GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 < GameController.Instance.Winning_Position || (GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().TokenPositionValue + GameController.i_DiceValue + 1 == GameController.Instance.Winning_Position && GameController.Instance.Player4_Record > 0)))
 		{
 			GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 			GameController.Instance.Token4List[3].transform.GetComponent<TokenController>().MoveCoins();
