@@ -133,31 +133,31 @@ public class GameController : MonoBehaviour
             // them gets the default orthographic size of 5.
             if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(2f, 3f))//6:9
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 3.6f;
+                Camera.main.orthographicSize = 3.6f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(75, 128f))//6.25:10.66
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 4.1f;
+                Camera.main.orthographicSize = 4.1f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(77f, 137f))//6.16:10.96
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 4.2f;
+                Camera.main.orthographicSize = 4.2f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(3f, 4f))//6:8
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 3.2f;
+                Camera.main.orthographicSize = 3.2f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(3f, 5))//5.4:9
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 4f;
+                Camera.main.orthographicSize = 4f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(5f, 8f))//5.62:9
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 3.8f;
+                Camera.main.orthographicSize = 3.8f;
             }
             else
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 5f;
+                Camera.main.orthographicSize = 5f;
             }
 
             // On a 5x5 board the final cell index is 24.
@@ -178,23 +178,23 @@ public class GameController : MonoBehaviour
 
             if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(2f, 3f))//6:9
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 4.3f;
+                Camera.main.orthographicSize = 4.3f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(18f, 37f))//9:18.5
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 6f;
+                Camera.main.orthographicSize = 6f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(1f, 2f))//9:18
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 6f;
+                Camera.main.orthographicSize = 6f;
             }
             else if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(3f, 4f))//6:8
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 4f;
+                Camera.main.orthographicSize = 4f;
             }
             else
             {
-                Camera.main.GetComponent<Camera>().orthographicSize = 5f;
+                Camera.main.orthographicSize = 5f;
             }
             // On a 7x7 board the final cell index is 48.
             Winning_Position = 49;
@@ -1014,7 +1014,7 @@ public class GameController : MonoBehaviour
             b_CanRollDice = true;
             TokenController.Instance.b_Temp_Killed = false;
             TokenController.Instance.b_TokenKilled = false;
-            Instance.SkipWinner();
+            SkipWinner();
         }
     }
 
@@ -1027,32 +1027,32 @@ public class GameController : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            GameObject blueToken = Instantiate(G_BlueTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity) as GameObject;
-            GameObject redToken = Instantiate(G_RedTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity) as GameObject;
-            GameObject greenToken = Instantiate(G_GreenTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity) as GameObject;
-            GameObject yellowToken = Instantiate(G_YellowTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity) as GameObject;
+            GameObject blueToken = Instantiate(G_BlueTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity);
+            GameObject redToken = Instantiate(G_RedTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity);
+            GameObject greenToken = Instantiate(G_GreenTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity);
+            GameObject yellowToken = Instantiate(G_YellowTokenPrefab, new Vector3(100f, 100f, 0f), Quaternion.identity);
 
             if (PlayerPrefs.GetInt("PLAYERS_SELECTED") == 4 || PlayerPrefs.GetInt("PLAYERS_SELECTED") == 3)
             {
                 redToken.transform.SetParent(G_RedTokens.transform);
                 Token2List.Add(redToken);
-                redToken.transform.gameObject.name = ("RedToken" + i);
+                redToken.name = "RedToken" + i;
             }
             if (PlayerPrefs.GetInt("PLAYERS_SELECTED") == 4)
             {
 
                 yellowToken.transform.SetParent(G_YellowTokens.transform);
                 Token4List.Add(yellowToken);
-                yellowToken.transform.gameObject.name = ("YellowToken" + i);
+                yellowToken.name = "YellowToken" + i;
             }
 
             blueToken.transform.SetParent(G_BlueTokens.transform);
             Token1List.Add(blueToken);
-            blueToken.transform.gameObject.name = ("BlueToken" + i);
+            blueToken.name = "BlueToken" + i;
 
             greenToken.transform.SetParent(G_GreenTokens.transform);
             Token3List.Add(greenToken);
-            greenToken.transform.gameObject.name = ("GreenToken" + i);
+            greenToken.name = "GreenToken" + i;
             // Token i takes slot i + 1 of the 2x2 home layout. The local offsets are applied after
             // parenting, so they are relative to the colour's home object.
             if (i == 0)
@@ -1140,40 +1140,40 @@ public class GameController : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token4List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token4List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
             else if (i_TurnNo == 1)
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token4List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token4List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
             else if (i_TurnNo == 2)
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token4List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token4List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
             else if (i_TurnNo == 3)
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token4List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token4List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
         }
@@ -1183,27 +1183,27 @@ public class GameController : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
             else if (i_TurnNo == 1)
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
             else if (i_TurnNo == 2)
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token2List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token2List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
         }
@@ -1213,8 +1213,8 @@ public class GameController : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
 
@@ -1222,8 +1222,8 @@ public class GameController : MonoBehaviour
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Token3List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
-                    Token1List[i].transform.transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
+                    Token3List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 4;
+                    Token1List[i].transform.GetComponent<SpriteRenderer>().sortingOrder = 3;
                 }
             }
         }

@@ -7,7 +7,7 @@ public class Loader : MonoBehaviour {
     void Start()
     {
         // Keeps the device awake for the whole session, not just the splash screen.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Each known aspect ratio gets its own orthographic size; any other ratio falls back to 5.
         if (AspectRatioScript.GetAspectRatio(Screen.width, Screen.height) == new Vector2(2f, 3f))
         {
