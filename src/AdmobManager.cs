@@ -51,8 +51,7 @@ public class AdmobManager : MonoBehaviour
     void RequestInterstitial()
     {
         Debug.Log("RequestInterstitial");
-        string adUnitId = AndroidInterstitialID;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(AndroidInterstitialID);
         interstitial.OnAdClosed += this.HandleOnInterstitialClosed;
         interstitial.OnAdFailedToLoad += this.HandleOnInterstitialFailedLoad;
         AdRequest request = new AdRequest.Builder().AddTestDevice(testID).Build();
@@ -63,8 +62,7 @@ public class AdmobManager : MonoBehaviour
     private void RequestBannerAd()
     {
         Debug.Log("RequestBannerAd");
-        string adUnitId = AndroidBannerID;
-        banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        banner = new BannerView(AndroidBannerID, AdSize.Banner, AdPosition.Bottom);
         banner.OnAdLoaded += this.HandleOnBannerLoaded;
         banner.OnAdFailedToLoad += this.HandleOnBannerFailedLoad;
         AdRequest request = new AdRequest.Builder().AddTestDevice(testID).Build();
@@ -75,8 +73,7 @@ public class AdmobManager : MonoBehaviour
     private void RequestRectBannerAd()
     {
         Debug.Log("RequestRectBannerAd");
-        string adUnitId = AndroidRectBannerID;
-        rect_banner = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Bottom);
+        rect_banner = new BannerView(AndroidRectBannerID, AdSize.MediumRectangle, AdPosition.Bottom);
         rect_banner.OnAdLoaded += this.HandleOnRectBannerLoaded;
         rect_banner.OnAdFailedToLoad += this.HandleOnRectBannerFailedLoad;
         AdRequest request = new AdRequest.Builder().AddTestDevice(testID).Build();

@@ -372,17 +372,17 @@ public class GameController : MonoBehaviour
     /// </summary>
     void Check_Eight_Increament()
     {
-        int eight = 0;
+        int homeCount = 0;
         for (int i = 0; i < 4; i++)
         {
             if (i_TurnNo == 0)
             {
                 if (Token1List[i].transform.GetComponent<TokenController>().TokenPositionValue == -1)
                 {
-                    eight++;
+                    homeCount++;
                 }
 
-                if (eight == 4)
+                if (homeCount == 4)
                 {
                     p1_Eight_Increament_Value++;
                 }
@@ -391,10 +391,10 @@ public class GameController : MonoBehaviour
             {
                 if (Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue == -1)
                 {
-                    eight++;
+                    homeCount++;
                 }
 
-                if (eight == 4)
+                if (homeCount == 4)
                 {
                     p2_Eight_Increament_Value++;
                 }
@@ -403,10 +403,10 @@ public class GameController : MonoBehaviour
             {
                 if (Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue == -1)
                 {
-                    eight++;
+                    homeCount++;
                 }
 
-                if (eight == 4)
+                if (homeCount == 4)
                 {
                     p3_Eight_Increament_Value++;
                 }
@@ -415,10 +415,10 @@ public class GameController : MonoBehaviour
             {
                 if (Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue == -1)
                 {
-                    eight++;
+                    homeCount++;
                 }
 
-                if (eight == 4)
+                if (homeCount == 4)
                 {
                     p4_Eight_Increament_Value++;
                 }
@@ -938,7 +938,7 @@ public class GameController : MonoBehaviour
     public void Turn_Skip()
     {
         //skip stop
-        int homeCount = 0;
+        int unhighlightedCount = 0;
         for (int i = 0; i < 4; i++)
         {
             if (i_TurnNo == 0)
@@ -947,32 +947,32 @@ public class GameController : MonoBehaviour
                 // true for a token that has not quite reached 0.3.
                 if (Token1List[i].transform.localScale.x < 0.39f)
                 {
-                    homeCount++;
+                    unhighlightedCount++;
                 }
             }
             if (i_TurnNo == 1)
             {
                 if (Token2List[i].transform.localScale.x < 0.39f)
                 {
-                    homeCount++;
+                    unhighlightedCount++;
                 }
             }
             if (i_TurnNo == 2)
             {
                 if (Token3List[i].transform.localScale.x < 0.39f)
                 {
-                    homeCount++;
+                    unhighlightedCount++;
                 }
             }
             if (i_TurnNo == 3)
             {
                 if (Token4List[i].transform.localScale.x < 0.39f)
                 {
-                    homeCount++;
+                    unhighlightedCount++;
                 }
             }
         }
-        if (homeCount == 4)
+        if (unhighlightedCount == 4)
         {
             if (PlayerPrefs.GetInt("PLAYERS_SELECTED") == 4)
             {

@@ -41,7 +41,6 @@ public class MainMenu : MonoBehaviour
         {
             PlayerPrefs.SetString("User_Name_String", "Guest");
         }
-        string Name = PlayerPrefs.GetString("User_Name_String");
         UserName.text = PlayerPrefs.GetString("User_Name_String");
 
         Enter_Name_Field.text = PlayerPrefs.GetString("User_Name_String");
@@ -121,9 +120,8 @@ public class MainMenu : MonoBehaviour
         }
         else
         {
-            string Guest = "Guest";
-            PlayerPrefs.SetString("User_Name_String", Guest);
-            UserName.text = Guest;
+            PlayerPrefs.SetString("User_Name_String", "Guest");
+            UserName.text = "Guest";
         }
         Enter_Name_Panel.transform.DOScale(new Vector2(0, 0), 0.3f).SetEase(Ease.InBack);
         AnalyticsManager.Instance.LogScreen("Name Edited");

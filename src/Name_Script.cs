@@ -12,7 +12,6 @@ public class Name_Script : MonoBehaviour
     /// </summary>
     void Start()
     {
-        string Name = PlayerPrefs.GetString("User_Name_String");
         UserName.text = PlayerPrefs.GetString("User_Name_String");
     }
 

@@ -5,8 +5,6 @@ public class Start_Logo_Sound : MonoBehaviour
 {
     public void Game_On_Sound()
     {
-        int sound;
-        sound = PlayerPrefs.GetInt("SOUND");
         // Plays the start sound only when SOUND is 0, meaning sound on.
         if (PlayerPrefs.GetInt("SOUND") == 0)
         {
