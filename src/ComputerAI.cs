@@ -169,7 +169,7 @@ public class ComputerAI : MonoBehaviour
 
 	private void MoveUnsafeToken()
 	{
-		bool flag = true;
+		bool onSafeCell = true;
 		for (int i = 0; i < 4; i++)
 		{
 			if (GameController.Instance.i_TurnNo == 1)
@@ -185,9 +185,9 @@ public class ComputerAI : MonoBehaviour
 					}
 					if (GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().TokenPositionValue + 1 != GameController.Instance.SafePositons[j])
 					{
-						flag = false;
+						onSafeCell = false;
 					}
-					if (flag)
+					if (onSafeCell)
 					{
 						GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 						GameController.Instance.Token2List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -206,9 +206,9 @@ public class ComputerAI : MonoBehaviour
 					}
 					if (GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().TokenPositionValue + 1 != GameController.Instance.SafePositons[k])
 					{
-						flag = false;
+						onSafeCell = false;
 					}
-					if (flag)
+					if (onSafeCell)
 					{
 						GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 						GameController.Instance.Token3List[i].transform.GetComponent<TokenController>().MoveCoins();
@@ -231,9 +231,9 @@ public class ComputerAI : MonoBehaviour
 					}
 					if (GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().TokenPositionValue + 1 != GameController.Instance.SafePositons[l])
 					{
-						flag = false;
+						onSafeCell = false;
 					}
-					if (flag)
+					if (onSafeCell)
 					{
 						GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().i_TempDiceValueForMovement = GameController.i_DiceValue;
 						GameController.Instance.Token4List[i].transform.GetComponent<TokenController>().MoveCoins();
